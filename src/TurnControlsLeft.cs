@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class TurnControlsLeft : MonoBehaviour {
+	public GameObject car;
+	public float input;
+	bool pressed,stopTurn;
+	float sensitivity=3f;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Holding the button ramps steering up by 3 per second; the value sent is negated for a
+		// left turn.
+		if (pressed) {
+			input += Time.deltaTime*sensitivity;
+			this.car.GetComponent<car>().motorInputX =-input;
+		}
+		// Easing back toward 0 only happens after input has reached 1 and set stopTurn.
+		if (!pressed && !Input.GetMouseButtonUp (0) && stopTurn) {
+			input-=Time.deltaTime*sensitivity;
+			this.car.GetComponent<car>().motorInputX=-input;
+		}
+		if (input>1f) {
+			input=1f;
+			stopTurn=true;
+		}
+		
+		if (input<0f) {
+			input=0f;
+			stopTurn=false;
+			this.car.GetComponent<car>().motorInputX=0f;
+		}
+	}
+	public void OnPointerDownPressed(){
+		pressed=true;
+	}
+	
+	public void OnPointerUpPressed(){
+		pressed=false;
+	}
+}

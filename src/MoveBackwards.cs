@@ -26,6 +26,7 @@ public class MoveBackwards : MonoBehaviour {
 		if (input>1f) {
 			input=1f;
 			moveBack=true;
+			this.car.GetComponent<car>().motorInputY=-1f;
 		}
 		
 		if (input<0f) {

@@ -149,10 +149,9 @@ public class JobTests {
 
 	[Fact]
 	public void J13_MainMenuKeepsOneMusicAndSoundPlayer () {
-		MusicManager music = Get<MusicManager> ("MusicManager");
 		Assert.Contains ("icon shown", Game ("MainGameUIManager pauseClicked", "MainGameUIManager mainMenuClicked", ""));
 		Assert.True (Time.timeScale == 1f && Application.loadedLevel == 0 && Get<AudioSource> ("MusicManager").isPlaying);
-		Assert.Same (music, Get<MusicManager> ("MusicManager"));
+		Assert.Single (Engine.objects, o => o.name == "MusicManager");
 		Assert.Single (Engine.objects, o => o.name == "SoundManager");
 	}
 

@@ -18,7 +18,7 @@ public class MoveBackwards : MonoBehaviour {
 			input += Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputY =-input;
 		}
-		// The ramp down after release only runs once input has reached 1 and set moveBack.
+		// After release, moveBack ramps input down to 0.
 		if (!Input.GetMouseButtonUp (0) && !pressed && moveBack) {
 			input-=Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputY=-input;
@@ -41,5 +41,6 @@ public class MoveBackwards : MonoBehaviour {
 	
 	public void OnPointerUpPressed(){
 		pressed=false;
+		moveBack=true;
 	}
 }

@@ -18,8 +18,7 @@ public class MoveForward : MonoBehaviour {
 			input += Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputY =input;
 		}
-		// The ramp down after release only runs once input has reached 1 and set moveBack; input
-		// is clamped to 0..1 below.
+		// After release, moveBack ramps input down to 0; input is clamped to 0..1 below.
 		if (!Input.GetMouseButtonUp (0) && !pressed && moveBack) {
 			input-=Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputY=input;
@@ -42,5 +41,6 @@ public class MoveForward : MonoBehaviour {
 	
 	public void OnPointerUpPressed(){
 		pressed=false;
+		moveBack=true;
 	}
 }

@@ -18,7 +18,7 @@ public class TurnControlsLeft : MonoBehaviour {
 			input += Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputX =-input;
 		}
-		// Easing back toward 0 only happens after input has reached 1 and set stopTurn.
+		// After release, stopTurn eases input back to 0.
 		if (!pressed && !Input.GetMouseButtonUp (0) && stopTurn) {
 			input-=Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputX=-input;
@@ -41,5 +41,6 @@ public class TurnControlsLeft : MonoBehaviour {
 	
 	public void OnPointerUpPressed(){
 		pressed=false;
+		stopTurn=true;
 	}
 }

@@ -18,8 +18,7 @@ public class TurnControlsRight : MonoBehaviour {
 			input += Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputX =input;
 		}
-		// Easing back toward 0 only happens after input has reached 1 and set stopTurn. The value
-		// is clamped to 0..1 below.
+		// After release, stopTurn eases input back to 0. The value is clamped to 0..1 below.
 		if (!pressed && !Input.GetMouseButtonUp (0) && stopTurn) {
 			Debug.Log("here");
 			input-=Time.deltaTime*sensitivity;
@@ -43,5 +42,6 @@ public class TurnControlsRight : MonoBehaviour {
 	
 	public void OnPointerUpPressed(){
 		pressed=false;
+		stopTurn=true;
 	}
 }

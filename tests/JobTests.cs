@@ -178,9 +178,9 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J17_PedalsEaseBackOnlyFromFull () {
-		Game ("Accelerator OnPointerDownPressed", "Accelerator OnPointerUpPressed", "wait 0.5");
-		Assert.Equal (0.1f, Car ().motorInputY, 3);
+	public void J17_PedalsEaseBackAfterShortTapOrFull () {
+		Game ("Accelerator OnPointerDownPressed", "Reverse OnPointerDownPressed", "wait 0.1", "Accelerator OnPointerUpPressed", "Reverse OnPointerUpPressed", "wait 0.5");
+		Assert.True (Car ().motorInputY == 0f && Get<MoveForward> ("Accelerator").input == 0f && Get<MoveBackwards> ("Reverse").input == 0f);
 		Run ("Accelerator OnPointerDownPressed", "wait 1");
 		Assert.True (Car ().motorInputY == 1f && Car ().speed > 0f);
 		Run ("Accelerator OnPointerUpPressed", "wait 1");
@@ -190,8 +190,10 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J18_Steering () {
-		Game ("Accelerator OnPointerDownPressed", "Left OnPointerDownPressed", "wait 1");
+	public void J18_SteeringEasesBackAfterShortTap () {
+		Game ("Left OnPointerDownPressed", "Right OnPointerDownPressed", "wait 0.1", "Left OnPointerUpPressed", "Right OnPointerUpPressed", "wait 0.5");
+		Assert.True (Car ().motorInputX == 0f && Get<TurnControlsLeft> ("Left").input == 0f && Get<TurnControlsRight> ("Right").input == 0f);
+		Run ("Accelerator OnPointerDownPressed", "Left OnPointerDownPressed", "wait 1");
 		Assert.Equal (-1f, Car ().motorInputX);
 		Assert.True (Car ().transform.localRotation.eulerAngles.y < 0f);
 		Run ("Left OnPointerUpPressed", "wait 1", "Right OnPointerDownPressed", "wait 1");

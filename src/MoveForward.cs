@@ -12,8 +12,7 @@ public class MoveForward : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Holding the pedal ramps input up by 3 per second, reaching full throttle in about 0.33
-		// s.
+		// Holding the pedal ramps input up by 3 per second, reaching full throttle in about 0.33 s.
 		if (pressed) {
 			input += Time.deltaTime*sensitivity;
 			this.car.GetComponent<car>().motorInputY =input;

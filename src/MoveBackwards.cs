@@ -25,7 +25,6 @@ public class MoveBackwards : MonoBehaviour {
 		}
 		if (input>1f) {
 			input=1f;
-			moveBack=true;
 			this.car.GetComponent<car>().motorInputY=-1f;
 		}
 		

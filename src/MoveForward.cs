@@ -24,7 +24,6 @@ public class MoveForward : MonoBehaviour {
 		}
 		if (input>1f) {
 			input=1f;
-			moveBack=true;
 			this.car.GetComponent<car>().motorInputY=1f;
 		}
 

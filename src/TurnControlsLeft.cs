@@ -25,7 +25,6 @@ public class TurnControlsLeft : MonoBehaviour {
 		}
 		if (input>1f) {
 			input=1f;
-			stopTurn=true;
 			this.car.GetComponent<car>().motorInputX=-1f;
 		}
 		

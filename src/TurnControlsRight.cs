@@ -26,7 +26,6 @@ public class TurnControlsRight : MonoBehaviour {
 		}
 		if (input>1f) {
 			input=1f;
-			stopTurn=true;
 			this.car.GetComponent<car>().motorInputX=1f;
 		}
 		
